@@ -1,0 +1,26 @@
+using System;
+
+namespace Matrox.PowerDesk.Escapes
+{
+	public class FindAdjustableOutputAttributes {
+		private Escape mpoEscape;
+		unsafe private FindAdjustableOutputAttributesIn *mpoIn;
+		unsafe private FindAdjustableOutputAttributesOut *mpoOut;
+
+		public Array AdjustableAttributes {
+			get {
+				unsafe {
+					int iIndex;
+					// The array length is the count the driver reported, and the same count bounds
+					// the copy.
+					int[] alAdjustableOutputAttributes = new int[mpoOut->lNumAttributes];
+					alAdjustableOutputAttributes.Initialize();
+					for (iIndex = 0; iIndex < mpoOut->lNumAttributes; ++iIndex) {
+						alAdjustableOutputAttributes[iIndex] = mpoOut->alAttributesList[iIndex];
+					}
+					return alAdjustableOutputAttributes;
+				}
+			}
+		}
+	}
+} 

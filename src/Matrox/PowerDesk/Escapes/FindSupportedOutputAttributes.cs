@@ -1,0 +1,26 @@
+using System;
+
+namespace Matrox.PowerDesk.Escapes
+{
+	public class FindSupportedOutputAttributes {
+		private Escape mpoEscape;
+		unsafe private FindSupportedOutputAttributesIn *mpoIn;
+		unsafe private FindSupportedOutputAttributesOut *mpoOut;
+
+		public Array SupportedAttributes {
+			get {
+				unsafe {
+					int iIndex;
+					// The array length is the count the driver reported, and the same count bounds
+					// the copy.
+					int[] alSupportedOutputAttributes = new int[mpoOut->lNumAttributes];
+					alSupportedOutputAttributes.Initialize();
+					for (iIndex = 0; iIndex < mpoOut->lNumAttributes; ++iIndex) {
+						alSupportedOutputAttributes[iIndex] = mpoOut->alAttributesList[iIndex];
+					}
+					return alSupportedOutputAttributes;
+				}
+			}
+		}
+	}
+} 

@@ -1,0 +1,49 @@
+namespace Matrox.PowerDesk.Escapes
+{
+	public partial class GetDisplayAttributes {
+		private Escape mpoEscape;
+		unsafe private GetDisplayAttributesIn *mpoIn;
+		unsafe private GetDisplayAttributesOut *mpoOut;
+
+		/// <summary>
+		/// Tells whether an attribute ID is in the input request list. The whole list is scanned,
+		/// so unused slots must not hold a real ID.
+		/// </summary>
+		private bool IsAttributeRequested(int lAttributeID) 
+		{
+			int i;
+			bool fRequested = false;
+			unsafe
+			{
+				for(i=0;i<DISPLAY_ATTRIBUTES_LIST_SIZE;++i)
+				{
+					fRequested = (mpoIn->alAttributesList[i] == lAttributeID);
+					if (fRequested)
+						break;
+				}	
+				return fRequested;
+			}
+		}
+
+		/// <summary>
+		/// Checks the input list, not the output, so it gives the same answer as
+		/// IsAttributeRequested.
+		/// </summary>
+		private bool IsAttributeRetrieved(int lAttributeID)	
+		{
+			int i;
+			bool fRetrieved = false;
+			unsafe
+			{
+				for(i=0;i<DISPLAY_ATTRIBUTES_LIST_SIZE;++i)
+				{
+					fRetrieved = (mpoIn->alAttributesList[i] == lAttributeID);
+					if (fRetrieved)
+						break;
+				}	
+				return fRetrieved;
+			}
+		}
+
+	}
+} 

@@ -1,0 +1,49 @@
+namespace Matrox.PowerDesk.Escapes
+{
+	public partial class GetOutputAttributes {
+		private Escape mpoEscape;
+		unsafe private GetOutputAttributesIn *mpoIn;
+		unsafe private GetOutputAttributesOut *mpoOut;
+
+
+		/// <summary>
+		/// Scans the whole request list, so unused slots must not hold a real output attribute ID.
+		/// </summary>
+		private bool IsAttributeRequested(int lAttributeID) 
+		{
+			int i;
+			bool fRequested = false;
+			unsafe
+			{
+				for(i=0;i<OUTPUT_ATTRIBUTES_LIST_SIZE;++i)
+				{
+					fRequested = (mpoIn->alAttributesList[i] == lAttributeID);
+					if (fRequested)
+						break;
+				}	
+				return fRequested;
+			}
+		}
+
+		/// <summary>
+		/// Checks the input list, not the output, so it gives the same answer as
+		/// IsAttributeRequested.
+		/// </summary>
+		private bool IsAttributeRetrieved(int lAttributeID)	
+		{
+			int i;
+			bool fRetrieved = false;
+			unsafe
+			{
+				for(i=0;i<OUTPUT_ATTRIBUTES_LIST_SIZE;++i)
+				{
+					fRetrieved = (mpoIn->alAttributesList[i] == lAttributeID);
+					if (fRetrieved)
+						break;
+				}	
+				return fRetrieved;
+			}
+		}
+
+	}
+} 

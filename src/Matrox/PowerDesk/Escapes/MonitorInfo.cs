@@ -1,0 +1,52 @@
+using System;
+
+namespace Matrox.PowerDesk.Escapes
+{
+	public class MonitorInfo {
+		private Escape mpoEscape;
+		unsafe private GetMonitorInfoIn *mpoIn;
+		unsafe private GetMonitorInfoOut *mpoOut;
+
+		/// <summary>
+		/// MonitorFlags is a bit mask. MonitorType holds one of the type values below.
+		/// </summary>
+		public const int MONITORINFOFLAG_ADJUSTABLE = 1;
+
+		public const int MONITORINFOTYPE_UNKNOWN = 1;
+		public const int MONITORINFOTYPE_CRT = 2;
+		public const int MONITORINFOTYPE_TV = 3;
+		public const int MONITORINFOTYPE_FLATPANEL = 4;
+
+		public int MonitorFlags {
+			get {
+				unsafe {
+					return mpoOut->lMonitorFlags;
+				}
+			}
+		}
+		public int MonitorType {
+			get {
+				unsafe {
+					return mpoOut->lMonitorType;
+				}
+			}
+		}
+		public Array EDID {
+			get {
+				unsafe {
+					int iIndex;
+					// The array takes the size the driver reported, so it is empty when no
+					// identification data comes back.
+					byte[] oEDIDArray = new byte[mpoOut->lEDIDSize];
+					oEDIDArray.Initialize();
+					for (iIndex = 0; iIndex < mpoOut->lEDIDSize; ++iIndex) {
+						oEDIDArray[iIndex] = mpoOut->lEDID[iIndex];
+					}
+					return oEDIDArray;
+				}
+			}
+		}
+	}
+
+
+} 

@@ -1,0 +1,17 @@
+using System;
+namespace Matrox.PowerDesk.Escapes
+{
+	public class ReadAdapterRegBinary
+	{
+		/// <summary>
+		/// Only suppresses finalization; the escape channel and display name fields are left
+		/// untouched here.
+		/// </summary>
+		public virtual void __dtor()
+		{
+			GC.SuppressFinalize(this);
+		}
+		private Escape mpoEscape;
+		private string mpsAttachedDisplayName;
+	}
+}

@@ -1,0 +1,24 @@
+using System.Runtime.InteropServices;
+namespace Matrox.PowerDesk.Escapes
+{
+    public class WndObjectSetup
+    {
+        private EscapeDDRAW mpoEscape;
+        private unsafe IN_WINDOWTRACK* mpoIn;
+        private unsafe OUT_WINDOWTRACK* mpoOut;
+        /// <summary>
+        /// Setting the value sends the flag to the driver at once as 1 or 0; there is no separate
+        /// apply step.
+        /// </summary>
+        public unsafe bool Enable
+        {
+            [param: MarshalAs(UnmanagedType.U1)]
+            set
+            {
+                this.mpoIn->uWndTrackEnabled = value ? ((uint)1) : ((uint)0);
+                this.mpoEscape.Call(this.mpoIn, this.mpoOut);
+            }
+
+        }
+    }
+}
