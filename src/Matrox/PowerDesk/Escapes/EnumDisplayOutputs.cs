@@ -5,6 +5,13 @@ namespace Matrox.PowerDesk.Escapes
 		unsafe private EnumDisplayOutputsIn *mpoIn;
 		unsafe private EnumDisplayOutputsOut *mpoOut;
 
+		public EnumDisplayOutputs(string psAttachedDisplayName) {
+			unsafe {
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262152, out mpoIn, out mpoOut);
+			}
+		}
+
 		/// <summary>
 		/// Only a value of exactly 1 counts as valid. The other getters should be read only when
 		/// this is true.

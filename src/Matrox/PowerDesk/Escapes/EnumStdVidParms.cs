@@ -7,6 +7,13 @@ namespace Matrox.PowerDesk.Escapes
 		unsafe private EnumStdVidParmsIn *mpoIn;
 		unsafe private EnumStdVidParmsOut *mpoOut;
 
+		public EnumStdVidParms(string psAttachedDisplayName) {
+			unsafe {
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262155, out mpoIn, out mpoOut);
+			}
+		}
+
 		/// <summary>
 		/// Only exactly 1 counts as valid. The timing getters hold meaning only when this is true.
 		/// </summary>

@@ -10,6 +10,16 @@ namespace Matrox.PowerDesk.Escapes
 		public unsafe SetFeatureSourcesAttributesIn* mpoIn;
 		public unsafe SetFeatureSourcesAttributesOut* mpoOut;
 		Escape mpoEscape;
+		public SetFeatureSourcesAttributes(String psAttachedDisplayName, uint hFeature, int fSources)
+		{
+			unsafe
+			{
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262171, out mpoIn, out mpoOut);
+				mpoIn->hFeature = hFeature;
+				mpoIn->fSources = fSources;
+			}
+		}
 		public Array CompletionTasks
 		{
 			get
@@ -98,6 +108,17 @@ namespace Matrox.PowerDesk.Escapes
 		Escape mpoEscape;
 		unsafe FindFeatureSourcesAdjustableAttributesIn* mpoIn;
 		unsafe FindFeatureSourcesAdjustableAttributesOut* mpoOut;
+		public FindFeatureSourcesAdjustableAttributes(String psAttachedDisplayName, uint hFeature, int fSources)
+		{
+			unsafe
+			{
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262167, out mpoIn, out mpoOut);
+				mpoIn->hFeature = hFeature;
+				mpoIn->fSources = fSources;
+				mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+			}
+		}
 
 		public  int AdjustableAttributes
 		{
@@ -679,6 +700,16 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 		public unsafe SetFeatureDestinationsAttributesIn* mpoIn;
 		public unsafe SetFeatureDestinationsAttributesOut* mpoOut;
 		Escape mpoEscape;
+		public SetFeatureDestinationsAttributes(String psAttachedDisplayName, uint hFeature, int fDestinations)
+		{
+			unsafe
+			{
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262172, out mpoIn, out mpoOut);
+				mpoIn->hFeature = hFeature;
+				mpoIn->fDestinations = fDestinations;
+			}
+		}
 
 		public  Array CompletionTasks
 		{
@@ -745,6 +776,17 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 		Escape mpoEscape;
 		unsafe FindFeatureDestinationSupportedAttributesIn* mpoIn;
 		unsafe FindFeatureDestinationSupportedAttributesOut* mpoOut;
+		public FindFeatureDestinationSupportedAttributes(String psAttachedDisplayName, uint hFeature, int iDestination)
+		{
+			unsafe
+			{
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262166, out mpoIn, out mpoOut);
+				mpoIn->hFeature = hFeature;
+				mpoIn->iDestination = iDestination;
+				mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+			}
+		}
 		public int SupportedAttributes
 		{
 			get
@@ -764,6 +806,17 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 		Escape mpoEscape;
 		unsafe FindFeatureSourceSupportedAttributesIn* mpoIn;
 		unsafe FindFeatureSourceSupportedAttributesOut* mpoOut;
+		public FindFeatureSourceSupportedAttributes(String psAttachedDisplayName, uint hFeature, int iSource)
+		{
+			unsafe
+			{
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262165, out mpoIn, out mpoOut);
+				mpoIn->hFeature = hFeature;
+				mpoIn->iSource = iSource;
+				mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+			}
+		}
 		public int SupportedAttributes
 		{
 			get
@@ -782,6 +835,17 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 		private Escape mpoEscape;
 		unsafe FindFeatureDestinationsAdjustableAttributesIn* mpoIn;
 		unsafe FindFeatureDestinationsAdjustableAttributesOut* mpoOut;
+		public FindFeatureDestinationsAdjustableAttributes(String psAttachedDisplayName, uint hFeature, int fDestinations)
+		{
+			unsafe
+			{
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262168, out mpoIn, out mpoOut);
+				mpoIn->hFeature = hFeature;
+				mpoIn->fDestinations = fDestinations;
+				mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+			}
+		}
 		public int AdjustableAttributes
 		{
 			get
@@ -798,6 +862,16 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 		Escape mpoEscape;
 		unsafe GetFeatureDestinationStackIn* mpoIn;
 		unsafe GetFeatureDestinationStackOut* mpoOut;
+		public GetFeatureDestinationStack(String psAttachedDisplayName, int iDestination)
+		{
+			unsafe
+			{
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262164, out mpoIn, out mpoOut);
+				mpoIn->iDestination = iDestination;
+				mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+			}
+		}
 
 		public ArrayList Features
 		{
@@ -825,6 +899,16 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 		Escape mpoEscape;
 		unsafe GetFeatureInstanceHandlesIn* mpoIn;
 		unsafe GetFeatureInstanceHandlesOut* mpoOut;
+		public GetFeatureInstanceHandles(String psAttachedDisplayName, int iFeatureID)
+		{
+			unsafe
+			{
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262161, out mpoIn, out mpoOut);
+				mpoIn->iFeatureID = iFeatureID;
+				mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+			}
+		}
 
 		public Array FeatureHandles
 		{
@@ -849,6 +933,16 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 		Escape mpoEscape;
 		unsafe IsFeatureSupportedIn* mpoIn;
 		unsafe IsFeatureSupportedOut* mpoOut;
+		public GetFeatureSupport(String psAttachedDisplayName, int iFeatureID)
+		{
+			unsafe
+			{
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262160, out mpoIn, out mpoOut);
+				mpoIn->iFeatureID = iFeatureID;
+				mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+			}
+		}
 
 		public bool Supported
 		{
@@ -869,6 +963,16 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 		Escape mpoEscape;
 		unsafe GetFeatureSupportedDestinationsIn* mpoIn;
 		unsafe GetFeatureSupportedDestinationsOut* mpoOut;
+		public GetFeatureSupportedDestinations(String psAttachedDisplayName, uint hFeature)
+		{
+			unsafe
+			{
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262163, out mpoIn, out mpoOut);
+				mpoIn->hFeature = hFeature;
+				mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+			}
+		}
 
 		public ArrayList DestinationsCombinations
 		{
@@ -894,6 +998,16 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 		Escape mpoEscape;
 		unsafe GetFeatureSupportedSourcesIn* mpoIn;
 		unsafe GetFeatureSupportedSourcesOut* mpoOut;
+		public GetFeatureSupportedSources(String psAttachedDisplayName, uint hFeature)
+		{
+			unsafe
+			{
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262162, out mpoIn, out mpoOut);
+				mpoIn->hFeature = hFeature;
+				mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+			}
+		}
 
 		public ArrayList SourcesCombinations
 		{
@@ -917,6 +1031,16 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 		Escape mpoEscape;
 		unsafe IsFeatureSupportedIn* mpoIn;
 		unsafe IsFeatureSupportedOut* mpoOut;
+		public IsFeatureSupported(String psAttachedDisplayName, int iFeatureID)
+		{
+			unsafe
+			{
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262160, out mpoIn, out mpoOut);
+				mpoIn->iFeatureID = iFeatureID;
+				mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+			}
+		}
 
 		public bool Supported
 		{
@@ -937,6 +1061,15 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 		unsafe SetFeatureActivatedStateIn* mpoIn;
 		unsafe SetFeatureActivatedStateOut* mpoOut;
 		static uint s_uiColorealMessageID = 0;
+		public SetFeatureActivatedState(String psAttachedDisplayName, uint hFeature)
+		{
+			unsafe
+			{
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262173, out mpoIn, out mpoOut);
+				mpoIn->hFeature = hFeature;
+			}
+		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool Test()
 		{
@@ -1009,6 +1142,15 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 		Escape mpoEscape;
 		unsafe UpdateFeatureOutputsIn* mpoIn;
 		unsafe UpdateFeatureOutputsOut* mpoOut;
+		public UpdateFeatureOutputs(String psAttachedDisplayName, uint hFeature)
+		{
+			unsafe
+			{
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262174, out mpoIn, out mpoOut);
+				mpoIn->hFeature = hFeature;
+			}
+		}
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool Test()
 		{

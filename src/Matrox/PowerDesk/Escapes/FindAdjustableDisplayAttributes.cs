@@ -7,6 +7,14 @@ namespace Matrox.PowerDesk.Escapes
 		unsafe private FindAdjustableDisplayAttributesIn *mpoIn;
 		unsafe private FindAdjustableDisplayAttributesOut *mpoOut;
 
+		public FindAdjustableDisplayAttributes(string psAttachedDisplayName) {
+			unsafe {
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262148, out mpoIn, out mpoOut);
+				mpoEscape.Call((BasicEscapeIn *)mpoIn, (BasicEscapeOut *)mpoOut);
+			}
+		}
+
 		public Array AdjustableAttributes {
 			get {
 				unsafe {

@@ -7,6 +7,15 @@ namespace Matrox.PowerDesk.Escapes
 		unsafe private FindAdjustableOutputAttributesIn *mpoIn;
 		unsafe private FindAdjustableOutputAttributesOut *mpoOut;
 
+		public FindAdjustableOutputAttributes(string psAttachedDisplayName, int iOutputIndex) {
+			unsafe {
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262157, out mpoIn, out mpoOut);
+				mpoIn->ulOutputIndex = iOutputIndex;
+				mpoEscape.Call((BasicEscapeIn *)mpoIn, (BasicEscapeOut *)mpoOut);
+			}
+		}
+
 		public Array AdjustableAttributes {
 			get {
 				unsafe {

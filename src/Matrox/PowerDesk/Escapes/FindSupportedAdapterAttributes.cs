@@ -21,6 +21,17 @@ namespace Matrox.PowerDesk.Escapes
       private unsafe FindSupportedAdapterAttributesOut* mpoOut;
 
       /// <summary>
+      /// Constructor.
+      /// </summary>
+      /// <param name="psAttachedDisplayName">The display name of any Win32 attached display associated with this adapter, primary if null.</param>
+      public unsafe FindSupportedAdapterAttributes(string psAttachedDisplayName)
+      {
+         mpoEscape = new Escape(psAttachedDisplayName);
+         Escape.Allocate(262144, out mpoIn, out mpoOut);
+         mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+      }
+
+      /// <summary>
       /// List of attributeIDs
       /// </summary>
       public unsafe Array SupportedAttributes

@@ -7,6 +7,14 @@ namespace Matrox.PowerDesk.Escapes
 		unsafe private FindSupportedDisplayAttributesIn *mpoIn;
 		unsafe private FindSupportedDisplayAttributesOut *mpoOut;
 
+		public FindSupportedDisplayAttributes(string psAttachedDisplayName) {
+			unsafe {
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262147, out mpoIn, out mpoOut);
+				mpoEscape.Call((BasicEscapeIn *)mpoIn, (BasicEscapeOut *)mpoOut);
+			}
+		}
+
 		public Array SupportedAttributes {
 			get {
 				unsafe {

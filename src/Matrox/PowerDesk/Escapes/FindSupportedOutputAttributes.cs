@@ -7,6 +7,15 @@ namespace Matrox.PowerDesk.Escapes
 		unsafe private FindSupportedOutputAttributesIn *mpoIn;
 		unsafe private FindSupportedOutputAttributesOut *mpoOut;
 
+		public FindSupportedOutputAttributes(string psAttachedDisplayName, int iOutputIndex) {
+			unsafe {
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262156, out mpoIn, out mpoOut);
+				mpoIn->ulOutputIndex = iOutputIndex;
+				mpoEscape.Call((BasicEscapeIn *)mpoIn, (BasicEscapeOut *)mpoOut);
+			}
+		}
+
 		public Array SupportedAttributes {
 			get {
 				unsafe {

@@ -13,6 +13,17 @@ namespace Matrox.PowerDesk.Escapes
     private unsafe GetAdapterAttributesIn*  mpoIn;
     private unsafe GetAdapterAttributesOut* mpoOut;
 
+    /// <summary>
+    /// Constructor.
+    /// </summary>
+    /// <param name="psAttachedDisplayName">The display name of any Win32 attached display associated with this adapter, primary if null.</param>
+    public unsafe GetAdapterAttributes(string psAttachedDisplayName)
+    {
+      mpoEscape = new Escape(psAttachedDisplayName);
+      Escape.Allocate(262145, out mpoIn, out mpoOut);
+      mpoEscape.Call((BasicEscapeIn*)mpoIn, (BasicEscapeOut*)mpoOut);
+    }
+
     // **************************************************************************
     // IsAttributeRequested
     // **************************************************************************

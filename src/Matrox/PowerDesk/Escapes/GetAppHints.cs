@@ -9,6 +9,13 @@ namespace Matrox.PowerDesk.Escapes
         private Escape mpoEscape;
         private unsafe GetAppHintsIn* mpoIn;
         private unsafe GetAppHintsOut* mpoOut;
+
+        public unsafe GetAppHints(string psAttachedDisplayName)
+        {
+            this.mpoEscape = new Escape(psAttachedDisplayName);
+            Escape.Allocate(262176, out this.mpoIn, out this.mpoOut);
+            this.mpoEscape.Call((BasicEscapeIn*)this.mpoIn, (BasicEscapeOut*)this.mpoOut);
+        }
         public unsafe int GigacolorMode
         {
             get

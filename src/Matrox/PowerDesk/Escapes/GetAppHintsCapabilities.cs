@@ -6,6 +6,13 @@ namespace Matrox.PowerDesk.Escapes
         private Escape mpoEscape;
         private unsafe GetAppHintsCapsIn* mpoIn;
         private unsafe GetAppHintsCapsOut* mpoOut;
+
+        public unsafe GetAppHintsCapabilities(string psAttachedDisplayName)
+        {
+            this.mpoEscape = new Escape(psAttachedDisplayName);
+            Escape.Allocate(262175, out this.mpoIn, out this.mpoOut);
+            this.mpoEscape.Call((BasicEscapeIn*)this.mpoIn, (BasicEscapeOut*)this.mpoOut);
+        }
         /// <summary>
         /// Returns only 0 or 1, telling whether the driver reported a nonzero structure size, not
         /// the size itself.

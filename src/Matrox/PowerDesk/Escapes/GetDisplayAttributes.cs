@@ -4,6 +4,16 @@ namespace Matrox.PowerDesk.Escapes
 		private Escape mpoEscape;
 		unsafe private GetDisplayAttributesIn *mpoIn;
 		unsafe private GetDisplayAttributesOut *mpoOut;
+		private const int DISPLAY_ATTRIBUTES_LIST_SIZE = 32;
+
+
+		public GetDisplayAttributes(string psAttachedDisplayName) {
+			unsafe {
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262149, out mpoIn, out mpoOut);
+				mpoEscape.Call((BasicEscapeIn *)mpoIn, (BasicEscapeOut *)mpoOut);
+			}
+		}
 
 		/// <summary>
 		/// Tells whether an attribute ID is in the input request list. The whole list is scanned,

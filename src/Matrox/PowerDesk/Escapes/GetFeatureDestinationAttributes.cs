@@ -9,5 +9,14 @@ namespace Matrox.PowerDesk.Escapes
         public unsafe GetFeatureDestinationAttributesIn* mpoIn;
         public unsafe GetFeatureDestinationAttributesOut* mpoOut;
         private Escape mpoEscape;
+
+        public unsafe GetFeatureDestinationAttributes(string psAttachedDisplayName, uint hFeature, int iDestination)
+        {
+            this.mpoEscape = new Escape(psAttachedDisplayName);
+            Escape.Allocate(262170, out this.mpoIn, out this.mpoOut);
+            this.mpoIn->hFeature = hFeature;
+            this.mpoIn->iDestination = iDestination;
+            this.mpoEscape.Call((BasicEscapeIn*)this.mpoIn, (BasicEscapeOut*)this.mpoOut);
+        }
     }
 }

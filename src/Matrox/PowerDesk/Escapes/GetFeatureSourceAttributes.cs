@@ -9,5 +9,14 @@ namespace Matrox.PowerDesk.Escapes
         public unsafe GetFeatureSourceAttributesIn* mpoIn;
         public unsafe GetFeatureSourceAttributesOut* mpoOut;
         private Escape mpoEscape;
+
+        public unsafe GetFeatureSourceAttributes(string psAttachedDisplayName, uint hFeature, int iSource)
+        {
+            this.mpoEscape = new Escape(psAttachedDisplayName);
+            Escape.Allocate(262169, out this.mpoIn, out this.mpoOut);
+            this.mpoIn->hFeature = hFeature;
+            this.mpoIn->iSource = iSource;
+            this.mpoEscape.Call((BasicEscapeIn*)this.mpoIn, (BasicEscapeOut*)this.mpoOut);
+        }
     }
 }

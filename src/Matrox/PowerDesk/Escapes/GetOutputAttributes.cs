@@ -4,6 +4,17 @@ namespace Matrox.PowerDesk.Escapes
 		private Escape mpoEscape;
 		unsafe private GetOutputAttributesIn *mpoIn;
 		unsafe private GetOutputAttributesOut *mpoOut;
+		private const int OUTPUT_ATTRIBUTES_LIST_SIZE = 32;
+
+
+		public GetOutputAttributes(string psAttachedDisplayName, int iOutputIndex) {
+			unsafe {
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262158, out mpoIn, out mpoOut);
+				mpoIn->ulOutputIndex = iOutputIndex;
+				mpoEscape.Call((BasicEscapeIn *)mpoIn, (BasicEscapeOut *)mpoOut);
+			}
+		}
 
 
 		/// <summary>

@@ -7,6 +7,15 @@ namespace Matrox.PowerDesk.Escapes
 		unsafe private GetMonitorInfoIn *mpoIn;
 		unsafe private GetMonitorInfoOut *mpoOut;
 
+		public MonitorInfo(string psAttachedDisplayName, int iOutputIndex) {
+			unsafe {
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262154, out mpoIn, out mpoOut);
+				mpoIn->ulOutputIndex = iOutputIndex;
+				mpoEscape.Call((BasicEscapeIn *)mpoIn, (BasicEscapeOut *)mpoOut);
+			}
+		}
+
 		/// <summary>
 		/// MonitorFlags is a bit mask. MonitorType holds one of the type values below.
 		/// </summary>

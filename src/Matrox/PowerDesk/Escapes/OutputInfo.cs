@@ -6,6 +6,14 @@ namespace Matrox.PowerDesk.Escapes
         private Escape mpoEscape;
         private unsafe GetOutputInfoIn* mpoIn;
         private unsafe GetOutputInfoOut* mpoOut;
+
+        public unsafe OutputInfo(string psAttachedDisplayName, int iOutputIndex)
+        {
+            this.mpoEscape = new Escape(psAttachedDisplayName);
+            Escape.Allocate(262153, out this.mpoIn, out this.mpoOut);
+            this.mpoIn->ulOutputIndex = iOutputIndex;
+            this.mpoEscape.Call((BasicEscapeIn*)this.mpoIn, (BasicEscapeOut*)this.mpoOut);
+        }
         /// <summary>
         /// Converts the driver's left/top/right/bottom edges to a Rectangle. For example, edges
         /// 0,0,1024,768 give width 1024 and height 768.

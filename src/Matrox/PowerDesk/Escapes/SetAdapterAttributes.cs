@@ -13,6 +13,27 @@ namespace Matrox.PowerDesk.Escapes
 		unsafe private SetAdapterAttributesIn *mpoIn;
 		unsafe private SetAdapterAttributesOut *mpoOut;
 		private int m_iSetAttributesIndex;
+		private const int SET_ADAPTER_ATTRIBUTES_MAX_ATTRIBUTES = 32;
+		private const int SET_ADAPTER_ATTRIBUTES_MAX_OUTPUTS = 8;
+
+		public SetAdapterAttributes(string psAttachedDisplayName) {
+			unsafe {
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262146, out mpoIn, out mpoOut);
+			}
+		}
+
+		/// <summary>
+		/// Sends the attributes set so far, with the test flag set or cleared. Success means the
+		/// driver applied as many attributes as the request counts.
+		/// </summary>
+		private bool CallDriver(bool bTest) {
+			unsafe {
+				mpoIn->fTest = bTest?1:0;
+				mpoEscape.Call((BasicEscapeIn *)mpoIn, (BasicEscapeOut *)mpoOut);
+				return (mpoIn->lNumAttributes == mpoOut->lAppliedAttributes);
+			}
+		}
 
 		/// <summary>
 		/// Sends every attribute set so far and asks the driver to apply it.

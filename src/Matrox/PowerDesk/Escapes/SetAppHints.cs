@@ -9,6 +9,12 @@ namespace Matrox.PowerDesk.Escapes
         private Escape mpoEscape;
         private unsafe SetAppHintsIn* mpoIn;
         private unsafe SetAppHintsOut* mpoOut;
+
+        public unsafe SetAppHints(string psAttachedDisplayName)
+        {
+            this.mpoEscape = new Escape(psAttachedDisplayName);
+            Escape.Allocate(262177, out this.mpoIn, out this.mpoOut);
+        }
         /// <summary>
         /// Sends the current input block to the driver. It returns true only when the first int of
         /// the output block is 1.

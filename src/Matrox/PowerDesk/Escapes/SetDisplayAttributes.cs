@@ -9,6 +9,27 @@ namespace Matrox.PowerDesk.Escapes
 		unsafe private SetDisplayAttributesIn *mpoIn;
 		unsafe private SetDisplayAttributesOut *mpoOut;
 		private int m_iSetAttributesIndex;
+		private const int SET_DISPLAY_ATTRIBUTES_MAX_ATTRIBUTES = 32;
+		private const int SET_DISPLAY_ATTRIBUTES_MAX_OUTPUTS = 8;
+
+		public SetDisplayAttributes(string psAttachedDisplayName) {
+			unsafe {
+				mpoEscape = new Escape(psAttachedDisplayName);
+				Escape.Allocate(262151, out mpoIn, out mpoOut);
+			}
+		}
+
+		/// <summary>
+		/// Sends the attributes set so far, with the test flag set or cleared. Success means the
+		/// driver applied as many attributes as the request counts.
+		/// </summary>
+		private bool CallDriver(bool bTest) {
+			unsafe {
+				mpoIn->fTest = bTest?1:0;
+				mpoEscape.Call((BasicEscapeIn *)mpoIn, (BasicEscapeOut *)mpoOut);
+				return (mpoIn->lNumAttributes == mpoOut->lAppliedAttributes);
+			}
+		}
 
 		public bool Apply() {
 			return CallDriver(false);

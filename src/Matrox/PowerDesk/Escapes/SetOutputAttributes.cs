@@ -14,6 +14,25 @@ namespace Matrox.PowerDesk.Escapes
         private Escape mpoEscape;
         private unsafe SetOutputAttributesIn* mpoIn;
         private unsafe SetOutputAttributesOut* mpoOut;
+
+        public unsafe SetOutputAttributes(string psAttachedDisplayName, int iOutputIndex)
+        {
+            this.mpoEscape = new Escape(psAttachedDisplayName);
+            Escape.Allocate(262159, out this.mpoIn, out this.mpoOut);
+            this.mpoIn->ulOutputIndex = iOutputIndex;
+        }
+
+        /// <summary>
+        /// Sends the attributes set so far, with the test flag set or cleared. Success means the
+        /// driver applied as many attributes as the request counts.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        private unsafe bool CallDriver([MarshalAs(UnmanagedType.U1)] bool bTest)
+        {
+            this.mpoIn->fTest = bTest ? 1 : 0;
+            this.mpoEscape.Call((BasicEscapeIn*)this.mpoIn, (BasicEscapeOut*)this.mpoOut);
+            return this.mpoIn->ulAttributeCount == this.mpoOut->lAppliedAttributes;
+        }
         [return: MarshalAs(UnmanagedType.U1)]
         public bool Apply()
         {

@@ -6,6 +6,12 @@ namespace Matrox.PowerDesk.Escapes
         private Escape mpoEscape;
         private unsafe WndTrackIn* mpoIn;
         private unsafe WndTrackOut* mpoOut;
+
+        public unsafe WindowTrack(string psAttachedDisplayName)
+        {
+            this.mpoEscape = new Escape(psAttachedDisplayName);
+            Escape.Allocate(262179, out this.mpoIn, out this.mpoOut);
+        }
         /// <summary>
         /// Each read issues a driver call with command 1, so the value is fetched fresh every time
         /// rather than cached.

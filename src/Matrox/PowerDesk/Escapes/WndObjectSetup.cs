@@ -6,6 +6,12 @@ namespace Matrox.PowerDesk.Escapes
         private EscapeDDRAW mpoEscape;
         private unsafe IN_WINDOWTRACK* mpoIn;
         private unsafe OUT_WINDOWTRACK* mpoOut;
+
+        public unsafe WndObjectSetup(string psAttachedDisplayName)
+        {
+            this.mpoEscape = new EscapeDDRAW(psAttachedDisplayName);
+            Escape.Allocate(262180, out this.mpoIn, out this.mpoOut);
+        }
         /// <summary>
         /// Setting the value sends the flag to the driver at once as 1 or 0; there is no separate
         /// apply step.

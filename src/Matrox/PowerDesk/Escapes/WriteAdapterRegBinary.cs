@@ -13,5 +13,11 @@ namespace Matrox.PowerDesk.Escapes
 		}
 		private Escape mpoEscape;
 		private string mpsAttachedDisplayName;
+
+		public WriteAdapterRegBinary(string psAttachedDisplayName)
+		{
+			mpsAttachedDisplayName = psAttachedDisplayName;
+			mpoEscape = new Escape(psAttachedDisplayName);
+		}
 	}
 }
