@@ -180,12 +180,12 @@ namespace Matrox.PowerDesk.Escapes
 		{
 			switch (nEscape)
 			{
-				case 262144: ListAttributes(s_alAdapterSupported, pOut); return true;
-				case 262150: ListAttributes(s_alAdapterAdjustable, pOut); return true;
-				case 262147: ListAttributes(s_alDisplaySupported, pOut); return true;
-				case 262148: ListAttributes(s_alDisplayAdjustable, pOut); return true;
+				case 262144: ListInts(s_alAdapterSupported, pOut); return true;
+				case 262150: ListInts(s_alAdapterAdjustable, pOut); return true;
+				case 262147: ListInts(s_alDisplaySupported, pOut); return true;
+				case 262148: ListInts(s_alDisplayAdjustable, pOut); return true;
 				case 262156:
-				case 262157: ListAttributes(((FindSupportedOutputAttributesIn*)pIn)->ulOutputIndex == TV_OUTPUT ? new[] { DeviceAttributeID.OUTPUTATTRIBUTEID_TVSTANDARD } : new int[0], pOut); return true;
+				case 262157: ListInts(((FindSupportedOutputAttributesIn*)pIn)->ulOutputIndex == TV_OUTPUT ? new[] { DeviceAttributeID.OUTPUTATTRIBUTEID_TVSTANDARD } : new int[0], pOut); return true;
 				case 262145:
 				case 262149:
 				case 262158: return true;
@@ -231,11 +231,6 @@ namespace Matrox.PowerDesk.Escapes
 			*(int*)pOut = alValues.Count;
 			for (int i = 0; i < alValues.Count; ++i)
 				((int*)(pOut + 4))[i] = alValues[i];
-		}
-
-		private static unsafe void ListAttributes(int[] alAttributes, byte* pOut)
-		{
-			ListInts(alAttributes, pOut);
 		}
 
 		private static unsafe void AddTask(DrvCompletionTask* poTask, int lTaskID, int iOutput, int iWidth, int iHeight, int iRefresh)

@@ -83,6 +83,8 @@ namespace Escapes.Tests
 			SetDisplayAttributes oSet = new SetDisplayAttributes(SECOND_DISPLAY);
 			oSet.LargeCursors = true;
 			oSet.AlphaCursors = false;
+			// A repeated set counts twice in lNumAttributes but stands once in the list.
+			oSet.LargeCursors = false;
 			Assert.True(oSet.Apply());
 			oSet.Portrait = true;
 			Assert.False(oSet.Test());

@@ -21,13 +21,13 @@ namespace Matrox.PowerDesk.Escapes
 
 		/// <summary>
 		/// Sends the attributes set so far, with the test flag set or cleared. Success means the
-		/// driver applied as many attributes as the request counts.
+		/// driver applied every attribute of the list; lNumAttributes also counts repeated sets.
 		/// </summary>
 		private bool CallDriver(bool bTest) {
 			unsafe {
 				mpoIn->fTest = bTest?1:0;
 				mpoEscape.Call((BasicEscapeIn *)mpoIn, (BasicEscapeOut *)mpoOut);
-				return (mpoIn->lNumAttributes == mpoOut->lAppliedAttributes);
+				return (m_iSetAttributesIndex == mpoOut->lAppliedAttributes);
 			}
 		}
 

@@ -24,14 +24,14 @@ namespace Matrox.PowerDesk.Escapes
 
         /// <summary>
         /// Sends the attributes set so far, with the test flag set or cleared. Success means the
-        /// driver applied as many attributes as the request counts.
+        /// driver applied every attribute of the list; ulAttributeCount also counts repeated sets.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         private unsafe bool CallDriver([MarshalAs(UnmanagedType.U1)] bool bTest)
         {
             this.mpoIn->fTest = bTest ? 1 : 0;
             this.mpoEscape.Call((BasicEscapeIn*)this.mpoIn, (BasicEscapeOut*)this.mpoOut);
-            return this.mpoIn->ulAttributeCount == this.mpoOut->lAppliedAttributes;
+            return this.m_iSetAttributesIndex == this.mpoOut->lAppliedAttributes;
         }
         [return: MarshalAs(UnmanagedType.U1)]
         public bool Apply()
