@@ -1,5 +1,5 @@
 // The display driver's stand-in. It is not gdi32 and not a driver: the build compiles this file
-// in place of src/Matrox/PowerDesk/Escapes/Gdi32.cs where gdi32 does not exist, so that the
+// in place of Gdi32.cs in the Escapes folder where gdi32 does not exist, so that the
 // classes can run. It knows two displays, \\.\DISPLAY1 (the primary, "DISPLAY") and
 // \\.\DISPLAY2, one adapter each, keeps a plain state for each, and answers the escapes the
 // classes send from that state, from what the blocks carry and from a small fixed device
