@@ -14,7 +14,6 @@ namespace Matrox.PowerDesk.Escapes
 {
 	internal static class Gdi32
 	{
-		private static readonly object s_oLock = new object();
 		private static readonly Dictionary<IntPtr, DisplayDriver> s_oDCs = new Dictionary<IntPtr, DisplayDriver>();
 		private static int s_iLastDC;
 
@@ -23,15 +22,12 @@ namespace Matrox.PowerDesk.Escapes
 		/// </summary>
 		public static IntPtr CreateDC(string lpszDriver, string lpszDevice, string lpszOutput, IntPtr lpInitData)
 		{
-			lock (s_oLock)
-			{
-				DisplayDriver oDriver = DisplayDriver.Find(lpszDriver);
-				if (oDriver == null)
-					return IntPtr.Zero;
-				IntPtr hDC = new IntPtr(++s_iLastDC);
-				s_oDCs.Add(hDC, oDriver);
-				return hDC;
-			}
+			DisplayDriver oDriver = DisplayDriver.Find(lpszDriver);
+			if (oDriver == null)
+				return IntPtr.Zero;
+			IntPtr hDC = new IntPtr(++s_iLastDC);
+			s_oDCs.Add(hDC, oDriver);
+			return hDC;
 		}
 
 		/// <summary>
@@ -39,21 +35,15 @@ namespace Matrox.PowerDesk.Escapes
 		/// </summary>
 		public static unsafe int ExtEscape(IntPtr hdc, int nEscape, int cbInput, byte* lpszInData, int cbOutput, byte* lpszOutData)
 		{
-			lock (s_oLock)
-			{
-				DisplayDriver oDriver;
-				if (!s_oDCs.TryGetValue(hdc, out oDriver))
-					return -1;
-				return oDriver.Escape(nEscape, lpszInData, lpszOutData) ? 1 : 0;
-			}
+			DisplayDriver oDriver;
+			if (!s_oDCs.TryGetValue(hdc, out oDriver))
+				return -1;
+			return oDriver.Escape(nEscape, lpszInData, lpszOutData) ? 1 : 0;
 		}
 
 		public static bool DeleteDC(IntPtr hdc)
 		{
-			lock (s_oLock)
-			{
-				return s_oDCs.Remove(hdc);
-			}
+			return s_oDCs.Remove(hdc);
 		}
 	}
 
@@ -150,15 +140,11 @@ namespace Matrox.PowerDesk.Escapes
 		}
 
 		// The state of this display's adapter
-		private readonly Dictionary<int, int> moAdapterValues = new Dictionary<int, int>();
-		private readonly Dictionary<int, int> moDisplayValues = new Dictionary<int, int>();
 		private readonly int[] maiWidth = { 0, 1280, 720 };
 		private readonly int[] maiHeight = { 0, 1024, 480 };
 		private readonly int[] manHints = new int[5];
 		private string msProcessName = "";
-		private readonly List<IntPtr> moWindows = new List<IntPtr>();
 		public uint uWndTrackEnabled;
-		private readonly Dictionary<uint, int> moFeatureSources = new Dictionary<uint, int>();
 		private readonly Dictionary<uint, int> moFeatureDestinations = new Dictionary<uint, int>();
 		private readonly List<uint> moStackOrder = new List<uint>();
 		private readonly Dictionary<(uint, bool, int), int[]> moFeatureValues = new Dictionary<(uint, bool, int), int[]>();
@@ -245,29 +231,8 @@ namespace Matrox.PowerDesk.Escapes
 		}
 
 		// Adapter, display and output attributes
-		private static unsafe int AdapterValue(SetAdapterAttributesIn* poIn, int lAttributeID)
-		{
-			switch (lAttributeID)
-			{
-				case DeviceAttributeID.ADAPTERATTRIBUTEID_BUSMASTERING: return poIn->BusMastering;
-				case DeviceAttributeID.ADAPTERATTRIBUTEID_AGP_SPEED: return poIn->AGPSpeed;
-				case DeviceAttributeID.ADAPTERATTRIBUTEID_DISPLAYSETUP: return poIn->iNumLayouts;
-				case DeviceAttributeID.ADAPTERATTRIBUTEID_REGISTRATION: return poIn->fRegister ? 1 : 0;
-				case DeviceAttributeID.ADAPTERATTRIBUTEID_DX10BITSFRAMEBUFFER: return poIn->DX10BitsFrameBuffer;
-				case DeviceAttributeID.ADAPTERATTRIBUTEID_DXFULLSCREENANTIALIASING: return poIn->DXFullScreenAntiAliasing;
-				case DeviceAttributeID.ADAPTERATTRIBUTEID_DXTEXTUREFILTERING: return poIn->DXTextureFiltering;
-				case DeviceAttributeID.ADAPTERATTRIBUTEID_DXFLIPONVBLANK: return poIn->DXFlipOnVBlank;
-				case DeviceAttributeID.ADAPTERATTRIBUTEID_DXPOLYGONOFFSETMETHOD: return poIn->DXPolygonOffsetMethod;
-				case DeviceAttributeID.ADAPTERATTRIBUTEID_DESKTOP10BITS: return poIn->Desktop10bits;
-				case DeviceAttributeID.ADAPTERATTRIBUTEID_DESKTOPLINEANTIALIASING: return poIn->DesktopLineAntiAliasing;
-				case DeviceAttributeID.ADAPTERATTRIBUTEID_DESKTOPTEXTANTIALIASINGGAMMA: return poIn->DesktopTextAntiAliasingGamma;
-				case DeviceAttributeID.ADAPTERATTRIBUTEID_MOTIONCOMP: return poIn->MotionComp;
-				default: return poIn->OverlaySupport;
-			}
-		}
-
 		/// <summary>
-		/// Applies the adjustable attributes of the list; a display setup gives a task for each
+		/// Counts the adjustable attributes of the list as applied; a display setup gives a task for each
 		/// output of its layouts, with that layout's size, and on Apply becomes those outputs' size.
 		/// </summary>
 		private unsafe void SetAdapterAttributes(SetAdapterAttributesIn* poIn, SetAdapterAttributesOut* poOut)
@@ -279,8 +244,6 @@ namespace Matrox.PowerDesk.Escapes
 				if (Array.IndexOf(s_alAdapterAdjustable, lAttributeID) < 0)
 					continue;
 				++poOut->lAppliedAttributes;
-				if (poIn->fTest == 0)
-					moAdapterValues[lAttributeID] = AdapterValue(poIn, lAttributeID);
 				if (lAttributeID != DeviceAttributeID.ADAPTERATTRIBUTEID_DISPLAYSETUP)
 					continue;
 				for (int iLayout = 0; iLayout < Math.Min(poIn->iNumLayouts, 8); ++iLayout)
@@ -306,18 +269,11 @@ namespace Matrox.PowerDesk.Escapes
 			}
 		}
 
-		private unsafe void SetDisplayAttributes(SetDisplayAttributesIn* poIn, SetDisplayAttributesOut* poOut)
+		private static unsafe void SetDisplayAttributes(SetDisplayAttributesIn* poIn, SetDisplayAttributesOut* poOut)
 		{
-			int* plValues = &poIn->LargeCursors;
 			for (int i = 0; i < Math.Min(poIn->lNumAttributes, 32); ++i)
-			{
-				int lAttributeID = poIn->alAttributesList[i];
-				if (Array.IndexOf(s_alDisplayAdjustable, lAttributeID) < 0)
-					continue;
-				++poOut->lAppliedAttributes;
-				if (poIn->fTest == 0)
-					moDisplayValues[lAttributeID] = plValues[lAttributeID - DeviceAttributeID.DISPLAYATTRIBUTEID_LARGECURSORS];
-			}
+				if (Array.IndexOf(s_alDisplayAdjustable, poIn->alAttributesList[i]) >= 0)
+					++poOut->lAppliedAttributes;
 		}
 
 		/// <summary>
@@ -549,7 +505,6 @@ namespace Matrox.PowerDesk.Escapes
 			AddDestinationTasks(poIn->hFeature, poIn->fDestinations, pOut);
 			if (poIn->fTest != 0)
 				return;
-			moFeatureSources[poIn->hFeature] = poIn->fSources;
 			moFeatureDestinations[poIn->hFeature] = poIn->fDestinations;
 			moStackOrder.Remove(poIn->hFeature);
 			moStackOrder.Add(poIn->hFeature);
@@ -577,18 +532,14 @@ namespace Matrox.PowerDesk.Escapes
 		}
 
 		/// <summary>
-		/// Command 2 keeps the process name and the windows, up to the first empty slot; command 1
-		/// answers the ID of a running process of that name, 0 where there is none.
+		/// Command 2 keeps the process name; command 1 answers the ID of a running process of that
+		/// name, 0 where there is none.
 		/// </summary>
 		private unsafe void WndTrack(WndTrackIn* poIn, WndTrackOut* poOut)
 		{
 			if (poIn->ulCommand == 2)
 			{
 				msProcessName = new string(poIn->sProcessName, 0, 10).Split('\0')[0];
-				moWindows.Clear();
-				WndTrackItem* poItems = &poIn->aoWindows;
-				for (int i = 0; i < 64 && poItems[i].hWnd != null; ++i)
-					moWindows.Add((IntPtr)poItems[i].hWnd);
 				poOut->lResult = 1;
 			}
 			else if (poIn->ulCommand == 1)

@@ -6,7 +6,6 @@ namespace Matrox.PowerDesk.Escapes
 		unsafe private GetDisplayAttributesOut *mpoOut;
 		private const int DISPLAY_ATTRIBUTES_LIST_SIZE = 32;
 
-
 		public GetDisplayAttributes(string psAttachedDisplayName) {
 			unsafe {
 				mpoEscape = new Escape(psAttachedDisplayName);

@@ -6,7 +6,6 @@ namespace Matrox.PowerDesk.Escapes
 		unsafe private GetOutputAttributesOut *mpoOut;
 		private const int OUTPUT_ATTRIBUTES_LIST_SIZE = 32;
 
-
 		public GetOutputAttributes(string psAttachedDisplayName, int iOutputIndex) {
 			unsafe {
 				mpoEscape = new Escape(psAttachedDisplayName);
