@@ -175,8 +175,8 @@ namespace Matrox.PowerDesk.Escapes
 				case 262145:
 				case 262149:
 				case 262158: return true;
-				case 262146: SetAdapterAttributes((SetAdapterAttributesIn*)pIn, (SetAdapterAttributesOut*)pOut); return true;
-				case 262151: SetDisplayAttributes((SetDisplayAttributesIn*)pIn, (SetDisplayAttributesOut*)pOut); return true;
+				case 262146: return SetAdapterAttributes((SetAdapterAttributesIn*)pIn, (SetAdapterAttributesOut*)pOut);
+				case 262151: return SetDisplayAttributes((SetDisplayAttributesIn*)pIn, (SetDisplayAttributesOut*)pOut);
 				case 262159: SetOutputAttributes((SetOutputAttributesIn*)pIn, (SetOutputAttributesOut*)pOut); return true;
 				case 262152: EnumDisplayOutputs((EnumDisplayOutputsIn*)pIn, (EnumDisplayOutputsOut*)pOut); return true;
 				case 262153: GetOutputInfo(((GetOutputInfoIn*)pIn)->ulOutputIndex, (GetOutputInfoOut*)pOut); return true;
@@ -232,11 +232,25 @@ namespace Matrox.PowerDesk.Escapes
 
 		// Adapter, display and output attributes
 		/// <summary>
+		/// Whether each of the first lCount IDs of a Set's list is one of alKnown. A list that
+		/// names another ID fails the escape before anything is applied.
+		/// </summary>
+		private static unsafe bool AreKnown(int* alIDs, int lCount, int[] alKnown)
+		{
+			for (int i = 0; i < Math.Min(lCount, 32); ++i)
+				if (Array.IndexOf(alKnown, alIDs[i]) < 0)
+					return false;
+			return true;
+		}
+
+		/// <summary>
 		/// Counts the adjustable attributes of the list as applied; a display setup gives a task for each
 		/// output of its layouts, with that layout's size, and on Apply becomes those outputs' size.
 		/// </summary>
-		private unsafe void SetAdapterAttributes(SetAdapterAttributesIn* poIn, SetAdapterAttributesOut* poOut)
+		private unsafe bool SetAdapterAttributes(SetAdapterAttributesIn* poIn, SetAdapterAttributesOut* poOut)
 		{
+			if (!AreKnown(poIn->alAttributesList, poIn->lNumAttributes, s_alAdapterSupported))
+				return false;
 			int iTask = 0;
 			for (int i = 0; i < Math.Min(poIn->lNumAttributes, 32); ++i)
 			{
@@ -267,13 +281,17 @@ namespace Matrox.PowerDesk.Escapes
 						}
 					}
 			}
+			return true;
 		}
 
-		private static unsafe void SetDisplayAttributes(SetDisplayAttributesIn* poIn, SetDisplayAttributesOut* poOut)
+		private static unsafe bool SetDisplayAttributes(SetDisplayAttributesIn* poIn, SetDisplayAttributesOut* poOut)
 		{
+			if (!AreKnown(poIn->alAttributesList, poIn->lNumAttributes, s_alDisplaySupported))
+				return false;
 			for (int i = 0; i < Math.Min(poIn->lNumAttributes, 32); ++i)
 				if (Array.IndexOf(s_alDisplayAdjustable, poIn->alAttributesList[i]) >= 0)
 					++poOut->lAppliedAttributes;
+			return true;
 		}
 
 		/// <summary>

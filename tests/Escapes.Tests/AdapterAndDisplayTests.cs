@@ -40,6 +40,7 @@ namespace Escapes.Tests
 		{
 			Rectangle oBefore = new OutputInfo(SECOND_DISPLAY, 2).Area;
 			SetAdapterAttributes oSet = new SetAdapterAttributes(SECOND_DISPLAY);
+			oSet.AGPSpeed = DeviceAttributeID.AGPSPEED_2X;
 			oSet.AGPSpeed = DeviceAttributeID.AGPSPEED_4X;
 			oSet.DXFlipOnVBlank = DeviceAttributeID.DXFLIPONVBLANK_ALWAYS_ON;
 			DisplaySetup oSetup = new DisplaySetup { iNumLayouts = 2, oLayouts = new[] { new DisplaySetup.Layout(), new DisplaySetup.Layout() } };
@@ -83,7 +84,7 @@ namespace Escapes.Tests
 			SetDisplayAttributes oSet = new SetDisplayAttributes(SECOND_DISPLAY);
 			oSet.LargeCursors = true;
 			oSet.AlphaCursors = false;
-			// A repeated set counts twice in lNumAttributes but stands once in the list.
+			// A repeated set stands once in the list and once in its count.
 			oSet.LargeCursors = false;
 			Assert.True(oSet.Apply());
 			oSet.Portrait = true;

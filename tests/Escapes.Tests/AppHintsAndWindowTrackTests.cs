@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Runtime.CompilerServices;
 using Matrox.PowerDesk.Escapes;
 using Matrox.PowerDesk.Escapes.Structures;
 using Xunit;
@@ -15,7 +16,7 @@ namespace Escapes.Tests
 		public void GetAppHintsCapabilities_ReportsTheDevicesCapabilities()
 		{
 			GetAppHintsCapabilities oCaps = new GetAppHintsCapabilities(null);
-			Assert.Equal(1u, oCaps.DriverStructureSize);
+			Assert.Equal((uint)Unsafe.SizeOf<SetAppHintsIn>(), oCaps.DriverStructureSize);
 			Assert.True(oCaps.Gigacolor);
 			Assert.True(oCaps.FAA16xForced);
 			Assert.True(oCaps.FlipNowForced);
@@ -57,8 +58,12 @@ namespace Escapes.Tests
 				new gcWindowData { hWindow = new IntPtr(0x1002), pRectWindow = new RECT { left = 100, top = 100, right = 300, bottom = 200 } },
 			};
 			WindowTrack oTrack = new WindowTrack(DISPLAY);
+			// A longer name sent first leaves none of its characters behind.
+			Assert.True(oTrack.UpdateWindowList(sProcessName + "zzzzzzzzz", aoWindows, 2));
 			Assert.True(oTrack.UpdateWindowList(sProcessName, aoWindows, 2));
-			Assert.Equal(sProcessName, Process.GetProcessById(oTrack.PID).ProcessName);
+			int iPID = oTrack.PID;
+			Assert.NotEqual(0, iPID);
+			Assert.Equal(sProcessName, Process.GetProcessById(iPID).ProcessName);
 		}
 
 		[Fact]

@@ -49,7 +49,7 @@ namespace Matrox.PowerDesk.Escapes
       bool bFound = false;
     
       for(int i=0;i<32 && !bFound;i++)
-        bFound = (mpoIn->lAttributes[i] == lAttributeID);
+        bFound = (mpoOut->lAttributes[i] == lAttributeID);
 
       return bFound;
     }

@@ -14,8 +14,7 @@ namespace Matrox.PowerDesk.Escapes
             this.mpoEscape.Call((BasicEscapeIn*)this.mpoIn, (BasicEscapeOut*)this.mpoOut);
         }
         /// <summary>
-        /// Returns only 0 or 1, telling whether the driver reported a nonzero structure size, not
-        /// the size itself.
+        /// The structure size the driver reported, 0 when it reported none.
         /// </summary>
         public unsafe uint DriverStructureSize
         {
@@ -30,7 +29,7 @@ namespace Matrox.PowerDesk.Escapes
                 }
                 else
                 {
-                    num2 = 1;
+                    num2 = (int)num;
                 }
                 return (uint)num2;
             }

@@ -36,8 +36,7 @@ namespace Matrox.PowerDesk.Escapes
 		}
 
 		/// <summary>
-		/// Checks the input list, not the output, so it gives the same answer as
-		/// IsAttributeRequested.
+		/// Tells whether an attribute ID is in the list the driver returned in the output block.
 		/// </summary>
 		private bool IsAttributeRetrieved(int lAttributeID)	
 		{
@@ -47,7 +46,7 @@ namespace Matrox.PowerDesk.Escapes
 			{
 				for(i=0;i<OUTPUT_ATTRIBUTES_LIST_SIZE;++i)
 				{
-					fRetrieved = (mpoIn->alAttributesList[i] == lAttributeID);
+					fRetrieved = (mpoOut->alAttributesList[i] == lAttributeID);
 					if (fRetrieved)
 						break;
 				}	

@@ -25,7 +25,7 @@ namespace Matrox.PowerDesk.Escapes
 
 		/// <summary>
 		/// Sends the attributes set so far, with the test flag set or cleared. Success means the
-		/// driver applied every attribute of the list; lNumAttributes also counts repeated sets.
+		/// driver applied every attribute of the list.
 		/// </summary>
 		private bool CallDriver(bool bTest) {
 			unsafe {
@@ -58,10 +58,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.ADAPTERATTRIBUTEID_BUSMASTERING)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.ADAPTERATTRIBUTEID_BUSMASTERING;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					// This count rises on every set, repeats included. Setting AGPSpeed twice
-					// gives a count of 2 with one list entry.
-					++mpoIn->lNumAttributes; 
 				}
 			} 
 		}
@@ -73,8 +71,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.ADAPTERATTRIBUTEID_AGP_SPEED)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.ADAPTERATTRIBUTEID_AGP_SPEED;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -103,8 +101,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.ADAPTERATTRIBUTEID_DISPLAYSETUP)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.ADAPTERATTRIBUTEID_DISPLAYSETUP;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes;
 				}
 			}
 		}
@@ -116,8 +114,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.ADAPTERATTRIBUTEID_REGISTRATION)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.ADAPTERATTRIBUTEID_REGISTRATION;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -128,8 +126,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.ADAPTERATTRIBUTEID_DX10BITSFRAMEBUFFER)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.ADAPTERATTRIBUTEID_DX10BITSFRAMEBUFFER;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -140,8 +138,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.ADAPTERATTRIBUTEID_DXFULLSCREENANTIALIASING)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.ADAPTERATTRIBUTEID_DXFULLSCREENANTIALIASING;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -152,8 +150,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.ADAPTERATTRIBUTEID_DXTEXTUREFILTERING)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.ADAPTERATTRIBUTEID_DXTEXTUREFILTERING;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -164,8 +162,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.ADAPTERATTRIBUTEID_DXFLIPONVBLANK)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.ADAPTERATTRIBUTEID_DXFLIPONVBLANK;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -176,8 +174,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.ADAPTERATTRIBUTEID_DXPOLYGONOFFSETMETHOD)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.ADAPTERATTRIBUTEID_DXPOLYGONOFFSETMETHOD;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -188,8 +186,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.ADAPTERATTRIBUTEID_DESKTOP10BITS)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.ADAPTERATTRIBUTEID_DESKTOP10BITS;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -200,8 +198,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.ADAPTERATTRIBUTEID_DESKTOPLINEANTIALIASING)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.ADAPTERATTRIBUTEID_DESKTOPLINEANTIALIASING;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -212,8 +210,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.ADAPTERATTRIBUTEID_DESKTOPTEXTANTIALIASINGGAMMA)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.ADAPTERATTRIBUTEID_DESKTOPTEXTANTIALIASINGGAMMA;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -224,8 +222,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.ADAPTERATTRIBUTEID_MOTIONCOMP)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.ADAPTERATTRIBUTEID_MOTIONCOMP;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -236,8 +234,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.ADAPTERATTRIBUTEID_OVERLAYSUPPORT)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.ADAPTERATTRIBUTEID_OVERLAYSUPPORT;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}

@@ -21,7 +21,7 @@ namespace Matrox.PowerDesk.Escapes
 
 		/// <summary>
 		/// Sends the attributes set so far, with the test flag set or cleared. Success means the
-		/// driver applied every attribute of the list; lNumAttributes also counts repeated sets.
+		/// driver applied every attribute of the list.
 		/// </summary>
 		private bool CallDriver(bool bTest) {
 			unsafe {
@@ -47,14 +47,13 @@ namespace Matrox.PowerDesk.Escapes
 		{
 			set	{ 
 				unsafe { 
-					// An ID enters the list only once, but lNumAttributes below rises on every
-					// set, repeats included.
+					// An ID enters the list, and lNumAttributes counts it, only once.
 					mpoIn->LargeCursors = value?1:0; 
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.DISPLAYATTRIBUTEID_LARGECURSORS)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.DISPLAYATTRIBUTEID_LARGECURSORS;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -66,8 +65,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.DISPLAYATTRIBUTEID_COLORCURSORS)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.DISPLAYATTRIBUTEID_COLORCURSORS;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -79,8 +78,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.DISPLAYATTRIBUTEID_ALPHACURSORS)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.DISPLAYATTRIBUTEID_ALPHACURSORS;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -92,8 +91,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.DISPLAYATTRIBUTEID_DEVICEBITMAPCACHING)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.DISPLAYATTRIBUTEID_DEVICEBITMAPCACHING;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -105,8 +104,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.DISPLAYATTRIBUTEID_ALTERNATEFILLPOLYGONS)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.DISPLAYATTRIBUTEID_ALTERNATEFILLPOLYGONS;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}
@@ -119,8 +118,8 @@ namespace Matrox.PowerDesk.Escapes
 					if (!IsAttributeAlreadySpecified(DeviceAttributeID.DISPLAYATTRIBUTEID_PORTRAIT)) {
 						mpoIn->alAttributesList[m_iSetAttributesIndex] = DeviceAttributeID.DISPLAYATTRIBUTEID_PORTRAIT;
 						++m_iSetAttributesIndex;
+						++mpoIn->lNumAttributes;
 					}
-					++mpoIn->lNumAttributes; 
 				}
 			}
 		}

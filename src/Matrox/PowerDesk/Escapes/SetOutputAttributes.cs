@@ -24,7 +24,7 @@ namespace Matrox.PowerDesk.Escapes
 
         /// <summary>
         /// Sends the attributes set so far, with the test flag set or cleared. Success means the
-        /// driver applied every attribute of the list; ulAttributeCount also counts repeated sets.
+        /// driver applied every attribute of the list.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         private unsafe bool CallDriver([MarshalAs(UnmanagedType.U1)] bool bTest)
@@ -59,10 +59,8 @@ namespace Matrox.PowerDesk.Escapes
                 {
                     this.mpoIn->alAttributeIDs[this.m_iSetAttributesIndex] = 1;
                     this.m_iSetAttributesIndex = this.m_iSetAttributesIndex + 1;
+                    this.mpoIn->ulAttributeCount = (int)((uint)(this.mpoIn->ulAttributeCount + 1));
                 }
-                // The count grows on every set, even when ID 1 was already listed, so it can
-                // exceed the number of IDs actually stored.
-                this.mpoIn->ulAttributeCount = (int)((uint)(this.mpoIn->ulAttributeCount + 1));
             }
         }
 

@@ -91,8 +91,9 @@ namespace Matrox.PowerDesk.Escapes.Structures
 		public BasicEscapeIn BasicEscapeIn;
 		public fixed int lAttributes[32];
 	}
-	internal struct GetAdapterAttributesOut
+	internal unsafe struct GetAdapterAttributesOut
 	{
+		public fixed int lAttributes[32];
 	}
 	internal unsafe struct SetAdapterAttributesIn
 	{
@@ -147,8 +148,9 @@ namespace Matrox.PowerDesk.Escapes.Structures
 		public BasicEscapeIn BasicEscapeIn;
 		public fixed int alAttributesList[32];
 	}
-	internal struct GetDisplayAttributesOut
+	internal unsafe struct GetDisplayAttributesOut
 	{
+		public fixed int alAttributesList[32];
 	}
 	internal unsafe struct SetDisplayAttributesIn
 	{
@@ -196,8 +198,9 @@ namespace Matrox.PowerDesk.Escapes.Structures
 		public int ulOutputIndex;
 		public fixed int alAttributesList[32];
 	}
-	internal struct GetOutputAttributesOut
+	internal unsafe struct GetOutputAttributesOut
 	{
+		public fixed int alAttributesList[32];
 	}
 	internal unsafe struct SetOutputAttributesIn
 	{

@@ -44,7 +44,7 @@ namespace Matrox.PowerDesk.Escapes
             bool flag;
             this.mpoIn->ulCommand = 2;
             int count = processName.Length;
-            // Only the first 9 characters of the name are copied.
+            // Only the first 9 characters of the name are copied, then a terminator.
             if (count > 9)
             {
                 count = 9;
@@ -61,6 +61,7 @@ namespace Matrox.PowerDesk.Escapes
                 }
                 while (num < count);
             }
+            this.mpoIn->sProcessName[num] = 0;
             WndTrackItem* poItems = &this.mpoIn->aoWindows;
             num2 = 0;
             if (num2 < iItemCount)
