@@ -30,8 +30,8 @@ namespace Matrox.PowerDesk.Escapes
       {
          // Both blocks come from the COM task allocator so their layout matches the marshalled
          // structure sizes.
-         mpoIn  = (FindAdjustableAdapterAttributesIn*) Marshal.AllocCoTaskMem((int) Marshal.SizeOf(typeof(FindAdjustableAdapterAttributesIn)));
-         mpoOut = (FindAdjustableAdapterAttributesOut*)Marshal.AllocCoTaskMem((int) Marshal.SizeOf(typeof(FindAdjustableAdapterAttributesOut)));
+         mpoIn  = (FindAdjustableAdapterAttributesIn*) Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(FindAdjustableAdapterAttributesIn)));
+         mpoOut = (FindAdjustableAdapterAttributesOut*)Marshal.AllocCoTaskMem(Marshal.SizeOf(typeof(FindAdjustableAdapterAttributesOut)));
 
          // A null name selects the primary display.
          mpoEscape = new Escape(psAttachedDisplayName);
@@ -59,9 +59,6 @@ namespace Matrox.PowerDesk.Escapes
             // makes the allocation throw.
             int length = (int)mpoOut->lAdjustableAttributes;
             int[] aloAdjustableAttributes = new int[length];
-
-            // This does not change the contents, because int array elements start at zero.
-            aloAdjustableAttributes.Initialize();
 
             for (int i = 0; i < length; ++i)
             {

@@ -22,7 +22,6 @@ namespace Matrox.PowerDesk.Escapes
 					// The array length is the count the driver reported, and the same count bounds
 					// the copy.
 					int[] alAdjustableDisplayAttributes = new int[mpoOut->lNumAttributes];
-					alAdjustableDisplayAttributes.Initialize();
 					for (iIndex = 0; iIndex < mpoOut->lNumAttributes; ++iIndex) {
 						alAdjustableDisplayAttributes[iIndex] = mpoOut->alAttributesList[iIndex];
 					}

@@ -43,10 +43,6 @@ namespace Matrox.PowerDesk.Escapes
             int length = mpoOut->lSupportedAttributes;
             int[] aloSupportedAttributes = new int[length];
 
-            // A new int array is already all zeros, and the loop below overwrites every element
-            // anyway.
-            aloSupportedAttributes.Initialize();
-
             for (int i = 0; i < length; i++)
             {
                // Copied into a managed array, so callers never hold a reference into the unmanaged

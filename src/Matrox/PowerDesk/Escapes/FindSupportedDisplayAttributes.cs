@@ -22,7 +22,6 @@ namespace Matrox.PowerDesk.Escapes
 					// The array length is the count the driver reported, and the same count bounds
 					// the copy.
 					int[] alSupportedDisplayAttributes = new int[mpoOut->lNumAttributes];
-					alSupportedDisplayAttributes.Initialize();
 					for (iIndex = 0; iIndex < mpoOut->lNumAttributes; ++iIndex) {
 						alSupportedDisplayAttributes[iIndex] = mpoOut->alAttributesList[iIndex];
 					}

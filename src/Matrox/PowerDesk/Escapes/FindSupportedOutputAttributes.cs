@@ -23,7 +23,6 @@ namespace Matrox.PowerDesk.Escapes
 					// The array length is the count the driver reported, and the same count bounds
 					// the copy.
 					int[] alSupportedOutputAttributes = new int[mpoOut->lNumAttributes];
-					alSupportedOutputAttributes.Initialize();
 					for (iIndex = 0; iIndex < mpoOut->lNumAttributes; ++iIndex) {
 						alSupportedOutputAttributes[iIndex] = mpoOut->alAttributesList[iIndex];
 					}

@@ -20,18 +20,7 @@ namespace Matrox.PowerDesk.Escapes
         {
             get
             {
-                uint num;
-                int num2;
-                num = this.mpoOut->ulStructureSize;
-                if (num == 0)
-                {
-                    num2 = 0;
-                }
-                else
-                {
-                    num2 = (int)num;
-                }
-                return (uint)num2;
+                return this.mpoOut->ulStructureSize;
             }
 
         }
@@ -45,18 +34,7 @@ namespace Matrox.PowerDesk.Escapes
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                int num;
-                bool flag;
-                num = this.mpoOut->bGigacolor;
-                if (num == 0)
-                {
-                    flag = false;
-                }
-                else
-                {
-                    flag = true;
-                }
-                return flag;
+                return this.mpoOut->bGigacolor != 0;
             }
 
         }
@@ -66,18 +44,7 @@ namespace Matrox.PowerDesk.Escapes
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                int num;
-                bool flag;
-                num = this.mpoOut->bFAA16xByApplication;
-                if (num == 0)
-                {
-                    flag = false;
-                }
-                else
-                {
-                    flag = true;
-                }
-                return flag;
+                return this.mpoOut->bFAA16xByApplication != 0;
             }
 
         }
@@ -87,18 +54,7 @@ namespace Matrox.PowerDesk.Escapes
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                int num;
-                bool flag;
-                num = this.mpoOut->bFAA16xForced;
-                if (num == 0)
-                {
-                    flag = false;
-                }
-                else
-                {
-                    flag = true;
-                }
-                return flag;
+                return this.mpoOut->bFAA16xForced != 0;
             }
 
         }
@@ -108,18 +64,7 @@ namespace Matrox.PowerDesk.Escapes
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                int num;
-                bool flag;
-                num = this.mpoOut->bSuperSampling4xByApplication;
-                if (num == 0)
-                {
-                    flag = false;
-                }
-                else
-                {
-                    flag = true;
-                }
-                return flag;
+                return this.mpoOut->bSuperSampling4xByApplication != 0;
             }
 
         }
@@ -129,18 +74,7 @@ namespace Matrox.PowerDesk.Escapes
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                int num;
-                bool flag;
-                num = this.mpoOut->bSuperSampling4xForced;
-                if (num == 0)
-                {
-                    flag = false;
-                }
-                else
-                {
-                    flag = true;
-                }
-                return flag;
+                return this.mpoOut->bSuperSampling4xForced != 0;
             }
 
         }
@@ -150,18 +84,7 @@ namespace Matrox.PowerDesk.Escapes
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                int num;
-                bool flag;
-                num = this.mpoOut->bAntialiasingOff;
-                if (num == 0)
-                {
-                    flag = false;
-                }
-                else
-                {
-                    flag = true;
-                }
-                return flag;
+                return this.mpoOut->bAntialiasingOff != 0;
             }
 
         }
@@ -171,18 +94,7 @@ namespace Matrox.PowerDesk.Escapes
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                int num;
-                bool flag;
-                num = (this.mpoOut->bTrilinearForced);
-                if (num == 0)
-                {
-                    flag = false;
-                }
-                else
-                {
-                    flag = true;
-                }
-                return flag;
+                return this.mpoOut->bTrilinearForced != 0;
             }
 
         }
@@ -192,18 +104,7 @@ namespace Matrox.PowerDesk.Escapes
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                int num;
-                bool flag;
-                num = this.mpoOut->bAnisotropicForced;
-                if (num == 0)
-                {
-                    flag = false;
-                }
-                else
-                {
-                    flag = true;
-                }
-                return flag;
+                return this.mpoOut->bAnisotropicForced != 0;
             }
 
         }
@@ -213,18 +114,7 @@ namespace Matrox.PowerDesk.Escapes
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                int num;
-                bool flag;
-                num = this.mpoOut->bFlipOnVBlankForced;
-                if (num == 0)
-                {
-                    flag = false;
-                }
-                else
-                {
-                    flag = true;
-                }
-                return flag;
+                return this.mpoOut->bFlipOnVBlankForced != 0;
             }
 
         }
@@ -234,18 +124,7 @@ namespace Matrox.PowerDesk.Escapes
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                int num;
-                bool flag;
-                num = this.mpoOut->bFlipNowForced;
-                if (num == 0)
-                {
-                    flag = false;
-                }
-                else
-                {
-                    flag = true;
-                }
-                return flag;
+                return this.mpoOut->bFlipNowForced != 0;
             }
 
         }
@@ -255,18 +134,7 @@ namespace Matrox.PowerDesk.Escapes
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                int num;
-                bool flag;
-                num = this.mpoOut->bSurroundHUD;
-                if (num == 0)
-                {
-                    flag = false;
-                }
-                else
-                {
-                    flag = true;
-                }
-                return flag;
+                return this.mpoOut->bSurroundHUD != 0;
             }
 
         }

@@ -126,7 +126,7 @@ namespace Matrox.PowerDesk.Escapes
       {
          // Any nonzero value counts as true.
          [return: MarshalAsAttribute(UnmanagedType.U1)]
-         get { return (mpoAttributes.mpoOut->MonitorAdjust.lCustomizationsInUse == 0 ? false : true); }
+         get { return mpoAttributes.mpoOut->MonitorAdjust.lCustomizationsInUse != 0; }
       }
       /// <summary>
       /// Refresh rate of the current destination.
@@ -145,7 +145,7 @@ namespace Matrox.PowerDesk.Escapes
       {
          // Nonzero means the current mode is customized.
          [return: MarshalAsAttribute(UnmanagedType.U1)]
-         get { return (mpoAttributes.mpoOut->MonitorAdjust.lCurrentModeCustomized == 0 ? false : true); }
+         get { return mpoAttributes.mpoOut->MonitorAdjust.lCurrentModeCustomized != 0; }
       }
       /// <summary>
       /// Is windows pruning or updating in effect.
@@ -155,7 +155,7 @@ namespace Matrox.PowerDesk.Escapes
       {
          // Nonzero reads as true.
          [return: MarshalAsAttribute(UnmanagedType.U1)]
-         get { return (mpoAttributes.mpoOut->MonitorAdjust.lOutsideWindowsPruning == 0 ? false : true); }
+         get { return mpoAttributes.mpoOut->MonitorAdjust.lOutsideWindowsPruning != 0; }
       }
       /// <summary>
       /// Command applied.

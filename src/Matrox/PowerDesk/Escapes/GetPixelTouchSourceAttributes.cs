@@ -78,7 +78,7 @@ namespace Matrox.PowerDesk.Escapes
       {
          // A new Point is built on every read, so changing the returned Point does not change the
          // escape output.
-         get { Point loReturn = new Point(mpoAttributes.mpoOut->lPixelTouchPanningOriginX, mpoAttributes.mpoOut->lPixelTouchPanningOriginY); return loReturn; }
+         get { return new Point(mpoAttributes.mpoOut->lPixelTouchPanningOriginX, mpoAttributes.mpoOut->lPixelTouchPanningOriginY); }
       }
    }
 }

@@ -48,7 +48,7 @@ namespace Matrox.PowerDesk.Escapes
       {
          // Any nonzero driver value reads as true, not just 1.
          [return: MarshalAsAttribute(UnmanagedType.U1)]
-         get { return (mpoAttributes.mpoOut->TVAdjust.lOverscan == 0 ? false : true); }
+         get { return mpoAttributes.mpoOut->TVAdjust.lOverscan != 0; }
       }
    }
 }

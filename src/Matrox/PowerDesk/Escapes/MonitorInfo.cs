@@ -47,7 +47,6 @@ namespace Matrox.PowerDesk.Escapes
 					// The array takes the size the driver reported, so it is empty when no
 					// identification data comes back.
 					byte[] oEDIDArray = new byte[mpoOut->lEDIDSize];
-					oEDIDArray.Initialize();
 					for (iIndex = 0; iIndex < mpoOut->lEDIDSize; ++iIndex) {
 						oEDIDArray[iIndex] = mpoOut->lEDID[iIndex];
 					}

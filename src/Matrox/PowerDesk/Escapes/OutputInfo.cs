@@ -22,9 +22,7 @@ namespace Matrox.PowerDesk.Escapes
         {
             get
             {
-                Rectangle rectangle = Rectangle.FromLTRB(this.mpoOut->rectArea.left, this.mpoOut->rectArea.top, this.mpoOut->rectArea.right, this.mpoOut->rectArea.bottom);
-                Rectangle rectangle2 = rectangle;
-                return rectangle2;
+                return Rectangle.FromLTRB(this.mpoOut->rectArea.left, this.mpoOut->rectArea.top, this.mpoOut->rectArea.right, this.mpoOut->rectArea.bottom);
             }
 
         }
@@ -37,9 +35,7 @@ namespace Matrox.PowerDesk.Escapes
         {
             get
             {
-                Rectangle rectangle = Rectangle.FromLTRB(this.mpoOut->rectVisibleArea.left, this.mpoOut->rectVisibleArea.top, this.mpoOut->rectVisibleArea.right, this.mpoOut->rectVisibleArea.bottom);
-                Rectangle rectangle2 = rectangle;
-                return rectangle2;
+                return Rectangle.FromLTRB(this.mpoOut->rectVisibleArea.left, this.mpoOut->rectVisibleArea.top, this.mpoOut->rectVisibleArea.right, this.mpoOut->rectVisibleArea.bottom);
             }
 
         }

@@ -20,11 +20,9 @@ namespace Matrox.PowerDesk.Escapes
         {
             get
             {
-                uint num;
                 this.mpoIn->ulCommand = 1;
                 this.mpoEscape.Call((BasicEscapeIn*)this.mpoIn, (BasicEscapeOut*)this.mpoOut);
-                num = (uint)this.mpoOut->ulPID;
-                return (int)num;
+                return (int)this.mpoOut->ulPID;
             }
 
         }
@@ -36,12 +34,6 @@ namespace Matrox.PowerDesk.Escapes
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool UpdateWindowList(string processName, gcWindowData[] pWndData, int iItemCount)
         {
-            int num;
-            int num2;
-            int num3;
-            int num4;
-            int num5;
-            bool flag;
             this.mpoIn->ulCommand = 2;
             int count = processName.Length;
             // Only the first 9 characters of the name are copied, then a terminator.
@@ -49,45 +41,27 @@ namespace Matrox.PowerDesk.Escapes
             {
                 count = 9;
             }
-            num = 0;
-            if (num < count)
+            int iChar;
+            for (iChar = 0; iChar < count; iChar++)
             {
-                do
-                {
-                    // The narrowing cast keeps only the low byte of each char, so the name is
-                    // effectively treated as single-byte text.
-                    this.mpoIn->sProcessName[num] = (sbyte)processName[num];
-                    num++;
-                }
-                while (num < count);
+                // The narrowing cast keeps only the low byte of each char, so the name is
+                // effectively treated as single-byte text.
+                this.mpoIn->sProcessName[iChar] = (sbyte)processName[iChar];
             }
-            this.mpoIn->sProcessName[num] = 0;
+            this.mpoIn->sProcessName[iChar] = 0;
             WndTrackItem* poItems = &this.mpoIn->aoWindows;
-            num2 = 0;
-            if (num2 < iItemCount)
+            for (int iItem = 0; iItem < iItemCount; iItem++)
             {
-                num3 = 0;
-                do
-                {
-                    // The window handle passes through a 32-bit int before being stored as a
-                    // pointer.
-                    num4 = ((int)pWndData[num2].hWindow);
-                    poItems[num3].hWnd = (void*)num4;
-                    // bottom is read into a local before the other edges, but every edge ends up
-                    // copied unchanged.
-                    num5 = pWndData[num2].pRectWindow.bottom;
-                    poItems[num3].rect.left = pWndData[num2].pRectWindow.left;
-                    poItems[num3].rect.right = pWndData[num2].pRectWindow.right;
-                    poItems[num3].rect.top = pWndData[num2].pRectWindow.top;
-                    poItems[num3].rect.bottom = num5;
-                    num2++;
-                    num3++;
-                }
-                while (num2 < iItemCount);
+                // The window handle passes through a 32-bit int before being stored as a
+                // pointer.
+                poItems[iItem].hWnd = (void*)(int)pWndData[iItem].hWindow;
+                poItems[iItem].rect.left = pWndData[iItem].pRectWindow.left;
+                poItems[iItem].rect.right = pWndData[iItem].pRectWindow.right;
+                poItems[iItem].rect.top = pWndData[iItem].pRectWindow.top;
+                poItems[iItem].rect.bottom = pWndData[iItem].pRectWindow.bottom;
             }
             this.mpoEscape.Call((BasicEscapeIn*)this.mpoIn, (BasicEscapeOut*)this.mpoOut);
-            flag = *(int*)this.mpoOut == 1;
-            return flag;
+            return *(int*)this.mpoOut == 1;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Matrox.PowerDesk.Escapes
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                this.mpoIn->uWndTrackEnabled = value ? ((uint)1) : ((uint)0);
+                this.mpoIn->uWndTrackEnabled = value ? 1u : 0u;
                 this.mpoEscape.Call(this.mpoIn, this.mpoOut);
             }
 
