@@ -46,20 +46,20 @@ namespace Matrox.PowerDesk.Escapes
         }
 
         /// <summary>
-        /// Stores the standard in the input block and records attribute ID 1 in the ID list the
-        /// first time it is set.
+        /// Stores the standard in the input block and records OUTPUTATTRIBUTEID_TVSTANDARD in the ID
+        /// list the first time it is set.
         /// </summary>
         public unsafe int TVStandard
         {
             set
             {
                 this.mpoIn->iTVStandard = value;
-                // Setting the standard twice leaves only one ID 1 entry in the list.
-                if (!this.IsAttributeAlreadySpecified(1))
+                // Setting the standard twice leaves only one entry for it in the list.
+                if (!this.IsAttributeAlreadySpecified(DeviceAttributeID.OUTPUTATTRIBUTEID_TVSTANDARD))
                 {
-                    this.mpoIn->alAttributeIDs[this.m_iSetAttributesIndex] = 1;
+                    this.mpoIn->alAttributeIDs[this.m_iSetAttributesIndex] = DeviceAttributeID.OUTPUTATTRIBUTEID_TVSTANDARD;
                     this.m_iSetAttributesIndex = this.m_iSetAttributesIndex + 1;
-                    this.mpoIn->ulAttributeCount = (int)((uint)(this.mpoIn->ulAttributeCount + 1));
+                    this.mpoIn->ulAttributeCount = this.mpoIn->ulAttributeCount + 1;
                 }
             }
         }
@@ -72,30 +72,29 @@ namespace Matrox.PowerDesk.Escapes
         {
             get
             {
-                int num;
-                gcDrvCompletionTask task;
-                ArrayList list = new ArrayList();
+                gcDrvCompletionTask oCompletionTask;
+                ArrayList oCompletionTasksList = new ArrayList();
                 DrvCompletionTask* poTasks = &this.mpoOut->aoCompletedTasks;
-                num = 0;
+                int iTask = 0;
                 do
                 {
                     // A task ID of 0 marks an unused slot, so it is skipped rather than copied.
-                    if (poTasks[num].lTaskID != 0)
+                    if (poTasks[iTask].lTaskID != 0)
                     {
-                        task = new gcDrvCompletionTask();
-                        task.lTaskID = poTasks[num].lTaskID;
-                        task.poTaskInfo.ulOutputIndex = poTasks[num].poTaskInfo.ulOutputIndex;
-                        task.poTaskInfo.poChange.ulOutputIndex = poTasks[num].poTaskInfo.poChange.ulOutputIndex;
-                        task.poTaskInfo.poChange.poMode.iDisplayWidth = poTasks[num].poTaskInfo.poChange.poMode.iDisplayWidth;
-                        task.poTaskInfo.poChange.poMode.iDisplayHeight = poTasks[num].poTaskInfo.poChange.poMode.iDisplayHeight;
-                        task.poTaskInfo.poChange.poMode.iPixelDepth = poTasks[num].poTaskInfo.poChange.poMode.iPixelDepth;
-                        task.poTaskInfo.poChange.poMode.iRefreshRate = poTasks[num].poTaskInfo.poChange.poMode.iRefreshRate;
-                        list.Add(task);
+                        oCompletionTask = new gcDrvCompletionTask();
+                        oCompletionTask.lTaskID = poTasks[iTask].lTaskID;
+                        oCompletionTask.poTaskInfo.ulOutputIndex = poTasks[iTask].poTaskInfo.ulOutputIndex;
+                        oCompletionTask.poTaskInfo.poChange.ulOutputIndex = poTasks[iTask].poTaskInfo.poChange.ulOutputIndex;
+                        oCompletionTask.poTaskInfo.poChange.poMode.iDisplayWidth = poTasks[iTask].poTaskInfo.poChange.poMode.iDisplayWidth;
+                        oCompletionTask.poTaskInfo.poChange.poMode.iDisplayHeight = poTasks[iTask].poTaskInfo.poChange.poMode.iDisplayHeight;
+                        oCompletionTask.poTaskInfo.poChange.poMode.iPixelDepth = poTasks[iTask].poTaskInfo.poChange.poMode.iPixelDepth;
+                        oCompletionTask.poTaskInfo.poChange.poMode.iRefreshRate = poTasks[iTask].poTaskInfo.poChange.poMode.iRefreshRate;
+                        oCompletionTasksList.Add(oCompletionTask);
                     }
-                    num++;
+                    iTask++;
                 }
-                while (num < 0x400);
-                return list.ToArray(typeof(gcDrvCompletionTask));
+                while (iTask < 0x400);
+                return oCompletionTasksList.ToArray(typeof(gcDrvCompletionTask));
             }
         }
 
@@ -105,15 +104,14 @@ namespace Matrox.PowerDesk.Escapes
         [return: MarshalAs(UnmanagedType.U1)]
         private unsafe bool IsAttributeAlreadySpecified(int lAttributeID)
         {
-            int num;
-            bool flag = false;
-            num = 0;
-            while ((num < 0x20) && !flag)
+            bool fAlreadySpecified = false;
+            int i = 0;
+            while ((i < 0x20) && !fAlreadySpecified)
             {
-                flag = this.mpoIn->alAttributeIDs[num] == lAttributeID;
-                num++;
+                fAlreadySpecified = this.mpoIn->alAttributeIDs[i] == lAttributeID;
+                i++;
             }
-            return flag;
+            return fAlreadySpecified;
         }
 
     }
