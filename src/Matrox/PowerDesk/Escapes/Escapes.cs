@@ -217,7 +217,7 @@ namespace Matrox.PowerDesk.Escapes
 				{
 					*(int*)((byte*)mpoAttributes.mpoIn + 28) = value; 
 					// Indicate that this method was changed
-					*(int*)((byte*)mpoAttributes.mpoIn + 24) |= 0x00000001;
+					*(int*)((byte*)mpoAttributes.mpoIn + 24) |= ATTRIBID_DEST_CLONE_METHOD;
 				}
 			}
 		}
@@ -230,7 +230,7 @@ namespace Matrox.PowerDesk.Escapes
 				{
 					*(int*)((byte*)mpoAttributes.mpoIn + 32) = value?1:0; 
 					// Indicate that this method was changed
-					*(int*)((byte*)mpoAttributes.mpoIn + 24) |= 0x00000002;
+					*(int*)((byte*)mpoAttributes.mpoIn + 24) |= ATTRIBID_DEST_CLONE_USEPRESCALE;
 				}
 			}
 		}
@@ -459,9 +459,9 @@ namespace Matrox.PowerDesk.Escapes
 
 		GetFeatureDestinationAttributes mpoAttributes;
 
-		public GetDVDMaxDestinationAttributes(String psAttachedDisplayName, uint hFeature, int fSources)
+		public GetDVDMaxDestinationAttributes(String psAttachedDisplayName, uint hFeature, int iDestination)
 		{
-			mpoAttributes = new GetFeatureDestinationAttributes(psAttachedDisplayName, hFeature, fSources);
+			mpoAttributes = new GetFeatureDestinationAttributes(psAttachedDisplayName, hFeature, iDestination);
 		}
 
 		public int AspectRatio
@@ -502,9 +502,9 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 
 		GetFeatureSourceAttributes mpoAttributes;
 
-		public GetDVDMaxSourceAttributes(String psAttachedDisplayName, uint hFeature, int fSources)
+		public GetDVDMaxSourceAttributes(String psAttachedDisplayName, uint hFeature, int iSource)
 		{	
-			mpoAttributes = new GetFeatureSourceAttributes(psAttachedDisplayName, hFeature, fSources);
+			mpoAttributes = new GetFeatureSourceAttributes(psAttachedDisplayName, hFeature, iSource);
 		}
 
 		public bool PreserveCropping
@@ -551,9 +551,9 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 
 		SetFeatureDestinationsAttributes mpoAttributes;
 
-		public SetDVDMaxDestinationsAttributes(String psAttachedDisplayName, uint hFeature, int fSources)
+		public SetDVDMaxDestinationsAttributes(String psAttachedDisplayName, uint hFeature, int fDestinations)
 		{
-			mpoAttributes = new SetFeatureDestinationsAttributes(psAttachedDisplayName, hFeature, fSources);
+			mpoAttributes = new SetFeatureDestinationsAttributes(psAttachedDisplayName, hFeature, fDestinations);
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -880,13 +880,12 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 				ArrayList oArray = new ArrayList();
 				unsafe
 				{
-					int iOffset= 0;
 					// The first int of the output is the entry count, and the uint entries start
 					// at +4. A count of zero or less yields an empty list.
-					for(iOffset= 0; iOffset < *(int*)mpoOut; iOffset++)
+					for(int iIndex= 0; iIndex < *(int*)mpoOut; iIndex++)
 					{
 						// Each entry is 4 bytes, so entry n is read at 4 + 4n.
-						oArray.Add(*(uint*)(iOffset * sizeof(uint) + (byte*)mpoOut + 4));
+						oArray.Add(*(uint*)(iIndex * sizeof(uint) + (byte*)mpoOut + 4));
 					}
 				}
 				return oArray;
@@ -917,14 +916,13 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 				ArrayList oArray = new ArrayList();
 				unsafe
 				{
-					int iOffset= 0;
-					for(iOffset= 0; iOffset < *(int*)mpoOut; iOffset++)
+					for(int iIndex= 0; iIndex < *(int*)mpoOut; iIndex++)
 					{
-						oArray.Add(*(uint*)(iOffset * sizeof(uint) + (byte*)mpoOut + 4));
+						oArray.Add(*(uint*)(iIndex * sizeof(uint) + (byte*)mpoOut + 4));
 					}
 				}
 				// The handles are returned as a typed uint array rather than as the ArrayList.
-				return (uint[])oArray.ToArray(typeof(uint));
+				return oArray.ToArray(typeof(uint));
 			}
 		}
 	}
@@ -981,12 +979,11 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 				ArrayList oArray = new ArrayList();
 				unsafe
 				{
-					int iOffset= 0;
-					for(iOffset= 0; iOffset < *(int*)mpoOut; iOffset++)
+					for(int iIndex= 0; iIndex < *(int*)mpoOut; iIndex++)
 					{
 						// Each entry is a combination of sources or destinations, read as an int
 						// bit field.
-						oArray.Add(*(int*)(iOffset * sizeof(uint) + (byte*)mpoOut + 4));
+						oArray.Add(*(int*)(iIndex * sizeof(uint) + (byte*)mpoOut + 4));
 					}
 				}
 				return oArray;
@@ -1016,10 +1013,9 @@ public const int DVDMAX_SYNCMETHOD_ONLOCKUNLOCK = 2;
 				ArrayList oArray = new ArrayList();
 				unsafe
 				{
-					int iOffset= 0;
-					for(iOffset= 0; iOffset < *(int*)mpoOut; iOffset++)
+					for(int iIndex= 0; iIndex < *(int*)mpoOut; iIndex++)
 					{
-						oArray.Add(*(int*)(iOffset * sizeof(uint) + (byte*)mpoOut + 4));
+						oArray.Add(*(int*)(iIndex * sizeof(uint) + (byte*)mpoOut + 4));
 					}
 				}
 				return oArray;
